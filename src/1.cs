@@ -1411,10 +1411,10 @@ string var__main_antwort="";
 				_nI1 = _nI1 + (1d);
 				var_fr = _nI1.ToString(cul);
 			}
-			// The message does not stop the method. It still goes on to draw a candidate from an
-			// empty list.
+			// With no fitting word the message ends the method, and the previous question stays.
 			if (LCompareEqual(var_einzelwortox, "0")) {
 				((int) MessageBox.Show("Keine passenden Lerninhalte gefunden.", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+				return "";
 			}
 			if (LCompareEqual(var__main_lr, "1")) {
 				__main_leveltext.Text = "Zu lernen in diesem Bereich (Wdh." + ((int) ((var_lz) == "" ? 0d : double.Parse(var_lz, cul))).ToString("d1", cul) + "):";
@@ -1423,8 +1423,7 @@ string var__main_antwort="";
 				__main_leveltext.Text = "Zu lernen in diesem Bereich (Wdh." + ((int) ((var_rdx) == "" ? 0d : double.Parse(var_rdx, cul))).ToString("d1", cul) + "):";
 			}
 			__main_tolearn.Text = "" + (var_einzelwortox);
-			// rnd.Next(1, n+1) returns 1..n, matching the 1-based candidate slots. With n = 0 it
-			// returns 1 and reads slot 1, which may still hold a row from an earlier call.
+			// rnd.Next(1, n+1) returns 1..n, matching the 1-based candidate slots.
 			var__main_lernzeile = "" + (((double[]) var__main_kandidaten)[(int) rnd.Next(1, int.Parse(var_einzelwortox) + 1)].ToString(cul));
 			var_loi = "" + (__main_table1.GetCell("Russisch", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true));
 			// Brackets are added before the empty test, so a missing transcription shows up as

@@ -12,8 +12,8 @@ public class TrainerTests : IDisposable {
 	static readonly string progressFile = Path.Combine(Application.StartupPath, "lernfortschritt.rjt");
 	const string header = "Nummer|Lektion|Deutsch|Russisch|Umschrift|Einzelwort|D-R|R-D\n0|0|-|-||||\n";
 
-	// Writes the progress file (none for null) and starts the trainer. Each step runs from a timer in
-	// its message loop; a step that opens a modal window leaves it to the next step. At the end the
+	// Writes the progress file (none for null) and starts the trainer. Each step runs from a timer of
+	// its own, so that a step can answer a modal window that the step before opened. At the end the
 	// modal windows and then the main window are closed.
 	static void Run(string progress, params Action[] steps) {
 		File.Delete(progressFile);
@@ -21,14 +21,22 @@ public class TrainerTests : IDisposable {
 			File.WriteAllText(progressFile, header + progress);
 		Exception error = null;
 		int next = 0;
-		Timer timer = new Timer();
-		timer.Interval = 100;
-		timer.Tick += delegate {
+		Timer pending = null;
+		EventHandler tick = null;
+		Action wait = delegate {
+			pending = new Timer();
+			pending.Interval = 100;
+			pending.Tick += tick;
+			pending.Start();
+		};
+		tick = delegate(object sender, EventArgs e) {
+			((Timer) sender).Dispose();
 			if (next < steps.Length) {
+				wait();
 				try {
 					steps[next++]();
-				} catch (Exception e) {
-					error = error ?? e;
+				} catch (Exception ex) {
+					error = error ?? ex;
 					next = steps.Length;
 				}
 				return;
@@ -36,15 +44,15 @@ public class TrainerTests : IDisposable {
 			foreach (Form form in Application.OpenForms) {
 				if (!(form is CEnhancedForm)) {
 					form.Close();
+					wait();
 					return;
 				}
 			}
-			timer.Stop();
 			Find<Form>("__main_trainer")?.Close();
 		};
-		timer.Start();
+		wait();
 		new b4p(new string[0]);
-		timer.Dispose();
+		pending.Dispose();
 		if (error != null)
 			throw error;
 		Assert.True(next == steps.Length, "The trainer ended before step " + next + ".");
@@ -72,6 +80,24 @@ public class TrainerTests : IDisposable {
 		return field != null && (string) field.GetValue(o) == name;
 	}
 
+	// A user's click on a control that has no PerformClick.
+	static void Click(Control control) {
+		typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] {EventArgs.Empty});
+	}
+
+	// The open message box: its title, after a click on its OK button.
+	static string AnswerMessage() {
+		foreach (Form form in Application.OpenForms) {
+			foreach (Control control in form.Controls) {
+				if (control is Button && control.Text == "OK") {
+					((Button) control).PerformClick();
+					return form.Text;
+				}
+			}
+		}
+		throw new Exception("No message box is open.");
+	}
+
 	[Fact]
 	public void StartSetsLessonRangeAndDrawsChart() {
 		Run("1|1|Haus|дом||x|1|\n2|1|Mutter|мама||x||\n3|2|Wasser|вода||||\n", () => {
@@ -81,6 +107,21 @@ public class TrainerTests : IDisposable {
 			Bitmap chart = (Bitmap) Find<Form>("__main_trainer").BackgroundImage;
 			Assert.Equal(Color.FromArgb(0, 127, 0).ToArgb(), chart.GetPixel(500, 80).ToArgb());
 			Assert.Equal(Color.Black.ToArgb(), chart.GetPixel(500, 120).ToArgb());
+		});
+	}
+
+	[Fact]
+	public void SingleWordWithNoMarkedWordKeepsTheQuestion() {
+		Run("1|1|Haus|дом||||\n", () => {
+			Find<Button>("__main_start").PerformClick();
+			Find<Button>("__main_aufdecken").PerformClick();
+			Click(Find<CheckBox>("__main_singleword"));
+		}, () => {
+			AnswerMessage();
+		}, () => {
+			Assert.Equal("Haus", Find<TextBox>("__main_fragebox").Text);
+			Assert.Equal("дом", Find<TextBox>("__main_antwortbox").Text);
+			Assert.False(Find<Button>("__main_aufdecken").Enabled);
 		});
 	}
 }
