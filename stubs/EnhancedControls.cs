@@ -146,22 +146,23 @@ namespace Dbasic.EnhancedControls {
 		// src/1.cs passes true, true: the first line holds the column names, and the table is built anew.
 		public void LoadCSV(string file, char separator, bool header, bool newColumns) {
 			string[] lines = File.ReadAllLines(Path.Combine(b.b4pdir, file));
+			string[][] cells = new string[lines.Length][];
+			for (int r = 0; r < lines.Length; r++)
+				cells[r] = lines[r].Split(separator);
 			DataTable table = new DataTable(dataTable.TableName);
-			foreach (string column in lines[0].Split(separator))
+			foreach (string column in cells[0])
 				table.Columns.Add(column, typeof(double));
-			for (int r = 1; r < lines.Length; r++) {
-				string[] cells = lines[r].Split(separator);
-				for (int c = 0; c < cells.Length && c < table.Columns.Count; c++) {
+			for (int r = 1; r < cells.Length; r++) {
+				for (int c = 0; c < cells[r].Length && c < table.Columns.Count; c++) {
 					double number;
-					if (cells[c] != "" && !double.TryParse(cells[c], NumberStyles.Float, b4p.cul, out number))
+					if (cells[r][c] != "" && !double.TryParse(cells[r][c], NumberStyles.Float, b4p.cul, out number))
 						table.Columns[c].DataType = typeof(string);
 				}
 			}
-			for (int r = 1; r < lines.Length; r++) {
+			for (int r = 1; r < cells.Length; r++) {
 				DataRow row = table.Rows.Add();
-				string[] cells = lines[r].Split(separator);
-				for (int c = 0; c < cells.Length && c < table.Columns.Count; c++)
-					row[c] = Typed(table.Columns[c], cells[c]);
+				for (int c = 0; c < cells[r].Length && c < table.Columns.Count; c++)
+					row[c] = Typed(table.Columns[c], cells[r][c]);
 			}
 			TableStyles[0].GridColumnStyles.Clear();
 			foreach (DataColumn column in table.Columns) {
