@@ -1332,9 +1332,11 @@ string var__main_antwort="";
 		string var_einzelwortox="";
 		string var_loi="";
 		string var_fr="";
+		string var_lralt="";
 		double _nI1;
 		double _nF1;
 		try {
+			var_lralt = "" + (var__main_lr);
 			var_einzelwort = "" + ("0");
 			// If several radio buttons were checked, the last matching test wins. Mixed mode
 			// therefore takes priority.
@@ -1411,9 +1413,11 @@ string var__main_antwort="";
 				_nI1 = _nI1 + (1d);
 				var_fr = _nI1.ToString(cul);
 			}
-			// With no fitting word the message ends the method, and the previous question stays.
+			// With no fitting word the message ends the method, and the previous question stays
+			// with the direction it was asked in.
 			if (LCompareEqual(var_einzelwortox, "0")) {
 				((int) MessageBox.Show("Keine passenden Lerninhalte gefunden.", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+				var__main_lr = "" + (var_lralt);
 				return "";
 			}
 			if (LCompareEqual(var__main_lr, "1")) {

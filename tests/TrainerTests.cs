@@ -150,6 +150,10 @@ public class TrainerTests : IDisposable {
 			Assert.Equal("Haus", Find<TextBox>("__main_fragebox").Text);
 			Assert.Equal("дом", Find<TextBox>("__main_antwortbox").Text);
 			Assert.False(Find<Button>("__main_aufdecken").Enabled);
+			// Another direction finds nothing either: the question that stays is rated German-Russian.
+			Find<RadioButton>("__main_lrrude").PerformClick();
+		}, () => Answer("OK"), () => Find<Button>("__main_gewusst").PerformClick(), () => Answer("OK"), () => {
+			Assert.Equal("1|", Counts(1));
 		});
 	}
 
