@@ -1,5 +1,5 @@
-// Stand-in for the runtime library Dbasic.EnhancedControls that src/1.cs was generated against and
-// that can't be had: a small working replacement, written from its callers in src/1.cs, with the
+// Stand-in for the runtime library Dbasic.EnhancedControls that src/b4p.cs was generated against and
+// that can't be had: a small working replacement, written from its callers in src/b4p.cs, with the
 // members that they use.
 using System;
 using System.Collections;
@@ -94,7 +94,7 @@ namespace Dbasic.EnhancedControls {
 		public void close() {
 			Close();
 		}
-		// src/1.cs passes true, true: a filled box from x1,y1 to x2,y2, both corners included.
+		// src/b4p.cs passes true, true: a filled box from x1,y1 to x2,y2, both corners included.
 		public void line(Graphics g, int x1, int y1, int x2, int y2, Color color, bool box, bool fill) {
 			using (SolidBrush brush = new SolidBrush(color))
 				g.FillRectangle(brush, x1, y1, x2 - x1 + 1, y2 - y1 + 1);
@@ -143,7 +143,7 @@ namespace Dbasic.EnhancedControls {
 		public void AddRunTimeEvent(string eventName, string subName) {
 			b.CEnhancedObject.AddRunTimeEvent(this, name, eventName, subName);
 		}
-		// src/1.cs passes true, true: the first line holds the column names, and the table is built anew.
+		// src/b4p.cs passes true, true: the first line holds the column names, and the table is built anew.
 		public void LoadCSV(string file, char separator, bool header, bool newColumns) {
 			string[] lines = File.ReadAllLines(Path.Combine(b.b4pdir, file));
 			string[][] cells = new string[lines.Length][];
