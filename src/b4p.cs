@@ -390,8 +390,8 @@ htSubs.Add("__main_lrrude_click", new del0(__main_lrrude_click));
 	control.Left = 455;
 	control.Top = 10;
 	control.Width = 60;
-	control.Maximum = (decimal) 100;
-	control.Value = (decimal) 0;
+	control.Maximum = 100;
+	control.Value = 0;
 	control.BackColor = Color.FromArgb(-1);
 	control.Enabled = true;
 	control.Visible = true;
@@ -405,8 +405,8 @@ htSubs.Add("__main_lrrude_click", new del0(__main_lrrude_click));
 	control.Left = 350;
 	control.Top = 10;
 	control.Width = 60;
-	control.Maximum = (decimal) 100;
-	control.Value = (decimal) 0;
+	control.Maximum = 100;
+	control.Value = 0;
 	control.BackColor = Color.FromArgb(-1);
 	control.Enabled = true;
 	control.Visible = true;
@@ -884,10 +884,10 @@ string var__main_antwort="";
 			var__main_userfolder = "" + ".";
 			// With no progress file yet, the user must first import a lesson file. That import
 			// ends by closing the program.
-			if ((!System.IO.File.Exists(Path.Combine(b4pdir, var__main_userfolder+@"\lernfortschritt.rjt"))).ToString(cul).ToLower(cul).ToLower(cul) == "true") {
+			if (!System.IO.File.Exists(Path.Combine(b4pdir, var__main_userfolder+@"\lernfortschritt.rjt"))) {
 				__main_lektioneneinlesen();
 			}
-			__main_table1.LoadCSV(var__main_userfolder+@"\lernfortschritt.rjt", "|"[0], bool.Parse(("true").ToLower(cul)), bool.Parse(("true").ToLower(cul)));
+			__main_table1.LoadCSV(var__main_userfolder+@"\lernfortschritt.rjt", '|', true, true);
 			var__main_anzahl = (__main_table1.dataTable.DefaultView.Count).ToString(cul);
 			var__main_maxurok = "" + "0";
 			var_n = "" + ("1");
@@ -904,9 +904,9 @@ string var__main_antwort="";
 				_nI1 = _nI1 + (1d);
 				var_n = _nI1.ToString(cul);
 			}
-			__main_von.Minimum = (decimal) (1);
-			__main_bis.Minimum = (decimal) (1);
-			__main_von.Value = (decimal) (1);
+			__main_von.Minimum = 1;
+			__main_bis.Minimum = 1;
+			__main_von.Value = 1;
 			// With an empty table maxurok stays 0, which sets the maximum below the minimum of 1.
 			__main_von.Maximum = (decimal) ((int) ((var__main_maxurok) == "" ? 0d : double.Parse(var__main_maxurok, cul)));
 			__main_bis.Maximum = (decimal) ((int) ((var__main_maxurok) == "" ? 0d : double.Parse(var__main_maxurok, cul)));
@@ -1019,7 +1019,7 @@ string var__main_antwort="";
 				// Bar width is the 420-pixel chart span divided evenly by the highest lesson
 				// number. For example, with maxurok 20 each bar is 21 px wide, and lesson 3 runs
 				// from x=263 to 283 (21*3+200, plus 21-1).
-				var_lo = System.Math.Floor(((double) ((420d) / ((var__main_maxurok) == "" ? 0d : double.Parse(var__main_maxurok, cul))))).ToString(cul);
+				var_lo = System.Math.Floor(420d / ((var__main_maxurok) == "" ? 0d : double.Parse(var__main_maxurok, cul))).ToString(cul);
 				// The upper band (y 61..100) shows the Russian-German column count from ru_gut,
 				// and the lower band (y 101..140) shows German-Russian from de_gut. This crossing
 				// of names matches how the counts were filled above.
@@ -1057,9 +1057,8 @@ string var__main_antwort="";
 		double _nI1;
 		double _nF1;
 		try {
-			// DialogResult value 2 is Cancel. Cancelling the file choice closes the program
-			// instead of importing.
-			if (((int) __main_opendialog1.ShowDialog()).ToString(cul) != "2") {
+			// Cancelling the file choice closes the program instead of importing.
+			if (__main_opendialog1.ShowDialog() != DialogResult.Cancel) {
 				var_impname = "" + (__main_opendialog1.FileName);
 			}
 			else {
@@ -1071,13 +1070,13 @@ string var__main_antwort="";
 				}
 				return "";
 			}
-			__main_table1.LoadCSV(var_impname, "|"[0], bool.Parse(("true").ToLower(cul)), bool.Parse(("true").ToLower(cul)));
-			if (System.IO.File.Exists(Path.Combine(b4pdir, var__main_userfolder+@"\lernfortschritt.rjt")).ToString(cul).ToLower(cul).ToLower(cul) == "true") {
-				__main_table2.LoadCSV(var__main_userfolder+@"\lernfortschritt.rjt", "|"[0], bool.Parse(("true").ToLower(cul)), bool.Parse(("true").ToLower(cul)));
+			__main_table1.LoadCSV(var_impname, '|', true, true);
+			if (System.IO.File.Exists(Path.Combine(b4pdir, var__main_userfolder+@"\lernfortschritt.rjt"))) {
+				__main_table2.LoadCSV(var__main_userfolder+@"\lernfortschritt.rjt", '|', true, true);
 				// A new file with fewer rows than the saved progress would lose rows, so the
 				// import is refused and the program closes.
 				if ((__main_table1.dataTable.DefaultView.Count) < (__main_table2.dataTable.DefaultView.Count)) {
-					((int) MessageBox.Show("Die zum Import ausgewählte Datei enthält weniger Elemente als die vorhanden Daten. Import wird abgebrochen!", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+					MessageBox.Show("Die zum Import ausgewählte Datei enthält weniger Elemente als die vorhanden Daten. Import wird abgebrochen!", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 					if (mainForm != null) {
 						mainForm.Close();
 					}
@@ -1102,7 +1101,7 @@ string var__main_antwort="";
 					}
 					else {
 						var_warnung = "" + ("Achtung, Inkonsistente Daten in Zeile " + var_cnt2 + ", Import abgebrochen!");
-						((int) MessageBox.Show("" + (var_warnung), "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+						MessageBox.Show("" + (var_warnung), "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 						if (mainForm != null) {
 							mainForm.Close();
 						}
@@ -1118,7 +1117,7 @@ string var__main_antwort="";
 			// The merged table is written back as the progress file. A restart is then required
 			// because the counts, lesson range and chart were computed at startup.
 			__main_save_lernfortschritt();
-			((int) MessageBox.Show("Neue Lerninhalte wurden eingelesen. Bitte starten Sie das Programm neu!", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+			MessageBox.Show("Neue Lerninhalte wurden eingelesen. Bitte starten Sie das Programm neu!", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 			if (mainForm != null) {
 				mainForm.Close();
 			}
@@ -1148,7 +1147,7 @@ string var__main_antwort="";
 		try {
 			// The progress file uses "|" as the separator, and the table's column names are
 			// written with it.
-			__main_table1.SaveCSV(var__main_userfolder+@"\lernfortschritt.rjt", "|"[0], bool.Parse(("true").ToLower(cul)));
+			__main_table1.SaveCSV(var__main_userfolder+@"\lernfortschritt.rjt", '|', true);
 			return "";
 		} catch (Exception __ex__)
 		{
@@ -1235,9 +1234,9 @@ string var__main_antwort="";
 	{
 		try {
 			__main_antwortbox.Text = var__main_antwort;
-			__main_gewusst.Enabled = bool.Parse(("true").ToLower(cul));
-			__main_nichtgewusst.Enabled = bool.Parse(("true").ToLower(cul));
-			__main_aufdecken.Enabled = bool.Parse(("false").ToLower(cul));
+			__main_gewusst.Enabled = true;
+			__main_nichtgewusst.Enabled = true;
+			__main_aufdecken.Enabled = false;
 			__main_lektion.Text = (string) __main_table1.GetCell("Lektion", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true);
 			return "";
 		} catch (Exception __ex__)
@@ -1274,8 +1273,8 @@ string var__main_antwort="";
 		try {
 			// Raising von above bis pulls bis up to match, keeping von <= bis. The bis handler
 			// mirrors this, and neither fires again because the condition no longer holds.
-			if (((double) (double) __main_von.Value) > ((double) (double) __main_bis.Value)) {
-				__main_bis.Value = (decimal) ((int) ((double) (double) __main_von.Value));
+			if (__main_von.Value > __main_bis.Value) {
+				__main_bis.Value = (int) __main_von.Value;
 			}
 			return "";
 		} catch (Exception __ex__)
@@ -1287,8 +1286,8 @@ string var__main_antwort="";
 	private string __main_bis_valuechanged()
 	{
 		try {
-			if (((double) (double) __main_bis.Value) < ((double) (double) __main_von.Value)) {
-				__main_von.Value = (decimal) ((int) ((double) (double) __main_bis.Value));
+			if (__main_bis.Value < __main_von.Value) {
+				__main_von.Value = (int) __main_bis.Value;
 			}
 			return "";
 		} catch (Exception __ex__)
@@ -1311,7 +1310,7 @@ string var__main_antwort="";
 	private string __main_info_click()
 	{
 		try {
-			((int) MessageBox.Show("Programmautor: Max Mustermann - Dieses Programm ist für die persönliche Nutzung kostenlos. Eine kommerzielle Nutzung ist nicht gestattet. Anmerkungen zum Programm bitte an folgende E-Mail-Adresse: RJT@autor.example", "RJTrainer Version 0.70", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+			MessageBox.Show("Programmautor: Max Mustermann - Dieses Programm ist für die persönliche Nutzung kostenlos. Eine kommerzielle Nutzung ist nicht gestattet. Anmerkungen zum Programm bitte an folgende E-Mail-Adresse: RJT@autor.example", "RJTrainer Version 0.70", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 			return "";
 		} catch (Exception __ex__)
 		{
@@ -1340,13 +1339,13 @@ string var__main_antwort="";
 			var_einzelwort = "" + ("0");
 			// If several radio buttons were checked, the last matching test wins. Mixed mode
 			// therefore takes priority.
-			if ((__main_lrderu.Checked).ToString(cul).ToLower(cul).ToLower(cul) == "true") {
+			if (__main_lrderu.Checked) {
 				var__main_lr = "" + ("1");
 			}
-			if ((__main_lrrude.Checked).ToString(cul).ToLower(cul).ToLower(cul) == "true") {
+			if (__main_lrrude.Checked) {
 				var__main_lr = "" + ("2");
 			}
-			if ((__main_lrmixed.Checked).ToString(cul).ToLower(cul).ToLower(cul) == "true") {
+			if (__main_lrmixed.Checked) {
 				// Next(1, 3) yields 1 or 2, so mixed mode picks a direction anew for each word.
 				var__main_lr = "" + (rnd.Next(1, 3).ToString(cul));
 			}
@@ -1364,8 +1363,8 @@ string var__main_antwort="";
 			{
 				// GetCell with false returns the typed value, so the cast to double needs the
 				// Lektion column to hold numbers.
-				if (((double) __main_table1.GetCell("Lektion", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), false)) >= (double) (double) __main_von.Value) {
-					if (((double) __main_table1.GetCell("Lektion", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), false)) <= (double) (double) __main_bis.Value) {
+				if (((double) __main_table1.GetCell("Lektion", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), false)) >= (double) __main_von.Value) {
+					if (((double) __main_table1.GetCell("Lektion", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), false)) <= (double) __main_bis.Value) {
 						var_lz2 = "" + (__main_table1.GetCell("D-R", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
 						var_drx = "" + (__main_table1.GetCell("R-D", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
 						if (((var_drx) == "" ? 0d : double.Parse(var_drx, cul)) < ((var_rdx) == "" ? 0d : double.Parse(var_rdx, cul))) {
@@ -1375,7 +1374,7 @@ string var__main_antwort="";
 							var_lz = "" + (var_lz2);
 						}
 						var_einzelwort = "" + (((var_einzelwort) == "" ? 0d : double.Parse(var_einzelwort, cul) + (1d)).ToString(cul));
-						((double[]) var__main_vorkandidaten)[int.Parse(var_einzelwort)] = (double) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul));
+						((double[]) var__main_vorkandidaten)[int.Parse(var_einzelwort)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
 					}
 				}
 				_nI1 = _nI1 + (1d);
@@ -1396,7 +1395,7 @@ string var__main_antwort="";
 				// With single-word training off every row qualifies. With it on, only rows whose
 				// Einzelwort cell is "x" qualify. Because && binds tighter than ||, the test reads
 				// (on and "x") or off.
-				if (((__main_singleword.Checked).ToString(cul).ToLower(cul).ToLower(cul) == "true") && LCompareEqual(var_minru, "x") || ((__main_singleword.Checked).ToString(cul).ToLower(cul).ToLower(cul) == "false")) {
+				if (__main_singleword.Checked && LCompareEqual(var_minru, "x") || !__main_singleword.Checked) {
 					var_loi = "" + ("true");
 				}
 				else {
@@ -1407,7 +1406,7 @@ string var__main_antwort="";
 				if ((LCompareEqual(var__main_lr, "1") && CompareEqual(var_lz2, var_lz)) || (LCompareEqual(var__main_lr, "2") && CompareEqual(var_drx, var_rdx))) {
 					if (bool.Parse(("" + (var_loi)))) {
 						var_einzelwortox = "" + (((var_einzelwortox) == "" ? 0d : double.Parse(var_einzelwortox, cul) + (1d)).ToString(cul));
-						((double[]) var__main_kandidaten)[int.Parse(var_einzelwortox)] = (double) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul));
+						((double[]) var__main_kandidaten)[int.Parse(var_einzelwortox)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
 					}
 				}
 				_nI1 = _nI1 + (1d);
@@ -1416,7 +1415,7 @@ string var__main_antwort="";
 			// With no fitting word the message ends the method, and the previous question stays
 			// with the direction it was asked in.
 			if (LCompareEqual(var_einzelwortox, "0")) {
-				((int) MessageBox.Show("Keine passenden Lerninhalte gefunden.", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1)).ToString(cul);
+				MessageBox.Show("Keine passenden Lerninhalte gefunden.", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 				var__main_lr = "" + (var_lralt);
 				return "";
 			}
@@ -1428,7 +1427,7 @@ string var__main_antwort="";
 			}
 			__main_tolearn.Text = "" + (var_einzelwortox);
 			// rnd.Next(1, n+1) returns 1..n, matching the 1-based candidate slots.
-			var__main_lernzeile = "" + (((double[]) var__main_kandidaten)[(int) rnd.Next(1, int.Parse(var_einzelwortox) + 1)].ToString(cul));
+			var__main_lernzeile = "" + (((double[]) var__main_kandidaten)[rnd.Next(1, int.Parse(var_einzelwortox) + 1)].ToString(cul));
 			var_loi = "" + (__main_table1.GetCell("Russisch", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true));
 			// Brackets are added before the empty test, so a missing transcription shows up as
 			// exactly "[]" and is then dropped.
@@ -1436,7 +1435,7 @@ string var__main_antwort="";
 			if (LCompareEqual(var_minrk, "[]")) {
 				var_minrk = "" + ("");
 			}
-			if ((__main_transkript.Checked).ToString(cul).ToLower(cul).ToLower(cul) == "true") {
+			if (__main_transkript.Checked) {
 				// The transcription is appended to the Russian text before question and answer are
 				// assigned. This way it appears on whichever side holds the Russian word.
 				var_loi = "" + (var_loi + "  " + var_minrk + "");
@@ -1456,9 +1455,9 @@ string var__main_antwort="";
 			__main_fragebox.Text = var__main_frage;
 			// Only Aufdecken is enabled until the answer is shown. This prevents rating a word
 			// before it has been revealed.
-			__main_aufdecken.Enabled = bool.Parse(("true").ToLower(cul));
-			__main_gewusst.Enabled = bool.Parse(("false").ToLower(cul));
-			__main_nichtgewusst.Enabled = bool.Parse(("false").ToLower(cul));
+			__main_aufdecken.Enabled = true;
+			__main_gewusst.Enabled = false;
+			__main_nichtgewusst.Enabled = false;
 			__main_antwortbox.Text = "" + ("");
 			__main_statistik();
 			return "";
