@@ -808,11 +808,11 @@ CEnhancedLabel __main_label3;
 CEnhancedMenu __main_update;
 CEnhancedMenu __main_import;
 CEnhancedMenu __main_info;
-object var__main_vorkandidaten;
-object var__main_kandidaten;
-object var__main_vokabeln;
-object var__main_de_gut;
-object var__main_ru_gut;
+double[] var__main_vorkandidaten;
+double[] var__main_kandidaten;
+string[] var__main_vokabeln;
+string[] var__main_de_gut;
+string[] var__main_ru_gut;
 string var__main_lr="";
 string var__main_userfolder="";
 string var__main_anzahl="";
@@ -957,9 +957,9 @@ string var__main_antwort="";
 			// redrawn after every word and would otherwise add up again.
 			while (_nI1 <= _nF1)
 			{
-				((string[]) var__main_vokabeln)[(int) ((var_n) == "" ? 0d : double.Parse(var_n, cul))] = "0";
-				((string[]) var__main_de_gut)[(int) ((var_n) == "" ? 0d : double.Parse(var_n, cul))] = "0";
-				((string[]) var__main_ru_gut)[(int) ((var_n) == "" ? 0d : double.Parse(var_n, cul))] = "0";
+				var__main_vokabeln[(int) ((var_n) == "" ? 0d : double.Parse(var_n, cul))] = "0";
+				var__main_de_gut[(int) ((var_n) == "" ? 0d : double.Parse(var_n, cul))] = "0";
+				var__main_ru_gut[(int) ((var_n) == "" ? 0d : double.Parse(var_n, cul))] = "0";
 				_nI1 = _nI1 + (1d);
 				var_n = _nI1.ToString(cul);
 			}
@@ -976,20 +976,20 @@ string var__main_antwort="";
 				// The lesson number is used directly as an index into the three 250-slot arrays,
 				// so lesson numbers must stay between 0 and 249.
 				var_lekindex = (int) ((var_lek) == "" ? 0d : double.Parse(var_lek, cul));
-				var_alt = ((string[]) var__main_vokabeln)[var_lekindex];
-				((string[]) var__main_vokabeln)[var_lekindex] = ((string.IsNullOrEmpty(var_alt) ? 0d : double.Parse(var_alt, cul)) + (1d)).ToString(cul);
+				var_alt = var__main_vokabeln[var_lekindex];
+				var__main_vokabeln[var_lekindex] = ((string.IsNullOrEmpty(var_alt) ? 0d : double.Parse(var_alt, cul)) + (1d)).ToString(cul);
 				// A word counts as known in a direction once its repetition counter in that column
 				// is above zero.
 				if (((var_ruzeile) == "" ? 0d : double.Parse(var_ruzeile, cul)) > (0d)) {
-					var_alt = ((string[]) var__main_ru_gut)[var_lekindex];
-					((string[]) var__main_ru_gut)[var_lekindex] = ((string.IsNullOrEmpty(var_alt) ? 0d : double.Parse(var_alt, cul)) + (1d)).ToString(cul);
+					var_alt = var__main_ru_gut[var_lekindex];
+					var__main_ru_gut[var_lekindex] = ((string.IsNullOrEmpty(var_alt) ? 0d : double.Parse(var_alt, cul)) + (1d)).ToString(cul);
 				}
 				// The word-number label is overwritten on every row, so after the loop it shows
 				// the last row's R-D value.
 				__main_nummer.Text = "" + (var_zeile2);
 				if (((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)) > (0d)) {
-					var_alt = ((string[]) var__main_de_gut)[var_lekindex];
-					((string[]) var__main_de_gut)[var_lekindex] = ((string.IsNullOrEmpty(var_alt) ? 0d : double.Parse(var_alt, cul)) + (1d)).ToString(cul);
+					var_alt = var__main_de_gut[var_lekindex];
+					var__main_de_gut[var_lekindex] = ((string.IsNullOrEmpty(var_alt) ? 0d : double.Parse(var_alt, cul)) + (1d)).ToString(cul);
 				}
 				_nI1 = _nI1 + (1d);
 				var_n = _nI1.ToString(cul);
@@ -1000,14 +1000,14 @@ string var__main_antwort="";
 			while (_nI1 <= _nF1)
 			{
 				var_lekindex = (int) ((var_lek) == "" ? 0d : double.Parse(var_lek, cul));
-				var_gutx = "" + (((string[]) var__main_de_gut)[var_lekindex]);
-				var_gesamtx = "" + (((string[]) var__main_vokabeln)[var_lekindex]);
+				var_gutx = "" + (var__main_de_gut[var_lekindex]);
+				var_gesamtx = "" + (var__main_vokabeln[var_lekindex]);
 				// The green channel of each bar is the known fraction scaled to 0..255. For
 				// example, 3 of 12 words known gives 3/12*255 = 63.75, which becomes 63 when cast
 				// to int.
 				var_Bruchz2 = "" + ((((var_gutx) == "" ? 0d : double.Parse(var_gutx, cul)) / ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) * (255d)).ToString(cul));
-				var_gutx = "" + (((string[]) var__main_ru_gut)[var_lekindex]);
-				var_gesamtx = "" + (((string[]) var__main_vokabeln)[var_lekindex]);
+				var_gutx = "" + (var__main_ru_gut[var_lekindex]);
+				var_gesamtx = "" + (var__main_vokabeln[var_lekindex]);
 				var_Bruchzahl = "" + ((((var_gutx) == "" ? 0d : double.Parse(var_gutx, cul)) / ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) * (255d)).ToString(cul));
 				// A lesson with no words would divide 0 by 0 and give NaN, so both shades are
 				// forced to black before the int cast.
@@ -1374,7 +1374,7 @@ string var__main_antwort="";
 							var_lz = "" + (var_lz2);
 						}
 						var_einzelwort = "" + (((var_einzelwort) == "" ? 0d : double.Parse(var_einzelwort, cul) + (1d)).ToString(cul));
-						((double[]) var__main_vorkandidaten)[int.Parse(var_einzelwort)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
+						var__main_vorkandidaten[int.Parse(var_einzelwort)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
 					}
 				}
 				_nI1 = _nI1 + (1d);
@@ -1388,7 +1388,7 @@ string var__main_antwort="";
 			// minimum, so the least-repeated words are always asked first.
 			while (_nI1 <= _nF1)
 			{
-				var_zeile2 = "" + (((((double[]) var__main_vorkandidaten))[int.Parse(var_fr)]).ToString(cul));
+				var_zeile2 = "" + (var__main_vorkandidaten[int.Parse(var_fr)].ToString(cul));
 				var_lz2 = "" + (__main_table1.GetCell("D-R", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
 				var_drx = "" + (__main_table1.GetCell("R-D", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
 				var_minru = "" + (__main_table1.GetCell("Einzelwort", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
@@ -1406,7 +1406,7 @@ string var__main_antwort="";
 				if ((LCompareEqual(var__main_lr, "1") && CompareEqual(var_lz2, var_lz)) || (LCompareEqual(var__main_lr, "2") && CompareEqual(var_drx, var_rdx))) {
 					if (bool.Parse(("" + (var_loi)))) {
 						var_einzelwortox = "" + (((var_einzelwortox) == "" ? 0d : double.Parse(var_einzelwortox, cul) + (1d)).ToString(cul));
-						((double[]) var__main_kandidaten)[int.Parse(var_einzelwortox)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
+						var__main_kandidaten[int.Parse(var_einzelwortox)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
 					}
 				}
 				_nI1 = _nI1 + (1d);
@@ -1427,7 +1427,7 @@ string var__main_antwort="";
 			}
 			__main_tolearn.Text = "" + (var_einzelwortox);
 			// rnd.Next(1, n+1) returns 1..n, matching the 1-based candidate slots.
-			var__main_lernzeile = "" + (((double[]) var__main_kandidaten)[rnd.Next(1, int.Parse(var_einzelwortox) + 1)].ToString(cul));
+			var__main_lernzeile = "" + (var__main_kandidaten[rnd.Next(1, int.Parse(var_einzelwortox) + 1)].ToString(cul));
 			var_loi = "" + (__main_table1.GetCell("Russisch", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true));
 			// Brackets are added before the empty test, so a missing transcription shows up as
 			// exactly "[]" and is then dropped.
