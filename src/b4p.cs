@@ -877,7 +877,7 @@ string var__main_antwort="";
 	private string __main_initialisierung()
 	{
 		string var_n="";
-		string var_xxanzahl="";
+		string var_lek="";
 		double _nI1;
 		double _nF1;
 		try {
@@ -897,9 +897,9 @@ string var__main_antwort="";
 			_nI1 = double.Parse(var_n, cul);
 			while (_nI1 <= _nF1)
 			{
-				var_xxanzahl = "" + (__main_table1.GetCell("Lektion", (int) ((var_n) == "" ? 0d : double.Parse(var_n, cul)), true));
-				if (((var_xxanzahl) == "" ? 0d : double.Parse(var_xxanzahl, cul)) > ((var__main_maxurok) == "" ? 0d : double.Parse(var__main_maxurok, cul))) {
-					var__main_maxurok = "" + (var_xxanzahl);
+				var_lek = "" + (__main_table1.GetCell("Lektion", (int) ((var_n) == "" ? 0d : double.Parse(var_n, cul)), true));
+				if (((var_lek) == "" ? 0d : double.Parse(var_lek, cul)) > ((var__main_maxurok) == "" ? 0d : double.Parse(var__main_maxurok, cul))) {
+					var__main_maxurok = "" + (var_lek);
 				}
 				_nI1 = _nI1 + (1d);
 				var_n = _nI1.ToString(cul);
@@ -937,14 +937,14 @@ string var__main_antwort="";
 	{
 		string var_n="";
 		string var_lek="";
-		string var_ruzeile="";
+		string var_drx="";
 		string var_gutx="";
-		string var_zeile2="";
-		string var_abbruch="";
+		string var_rdx="";
+		string var_linkerrand="";
 		string var_gesamtx="";
-		string var_Bruchzahl="";
-		string var_Bruchz2="";
-		string var_lo="";
+		string var_gruendr="";
+		string var_gruenrd="";
+		string var_breite="";
 		string var_alt="";
 		int var_lekindex;
 		double _nI1;
@@ -971,8 +971,8 @@ string var__main_antwort="";
 			while (_nI1 <= _nF1)
 			{
 				var_lek = "" + (__main_table1.GetCell("Lektion", (int) ((var_n) == "" ? 0d : double.Parse(var_n, cul)), true));
-				var_ruzeile = "" + (__main_table1.GetCell("D-R", (int) ((var_n) == "" ? 0d : double.Parse(var_n, cul)), true));
-				var_zeile2 = "" + (__main_table1.GetCell("R-D", (int) ((var_n) == "" ? 0d : double.Parse(var_n, cul)), true));
+				var_drx = "" + (__main_table1.GetCell("D-R", (int) ((var_n) == "" ? 0d : double.Parse(var_n, cul)), true));
+				var_rdx = "" + (__main_table1.GetCell("R-D", (int) ((var_n) == "" ? 0d : double.Parse(var_n, cul)), true));
 				// The lesson number is used directly as an index into the three 250-slot arrays,
 				// so lesson numbers must stay between 0 and 249.
 				var_lekindex = (int) ((var_lek) == "" ? 0d : double.Parse(var_lek, cul));
@@ -980,14 +980,14 @@ string var__main_antwort="";
 				var__main_vokabeln[var_lekindex] = ((string.IsNullOrEmpty(var_alt) ? 0d : double.Parse(var_alt, cul)) + (1d)).ToString(cul);
 				// A word counts as known in a direction once its repetition counter in that column
 				// is above zero.
-				if (((var_ruzeile) == "" ? 0d : double.Parse(var_ruzeile, cul)) > (0d)) {
+				if (((var_drx) == "" ? 0d : double.Parse(var_drx, cul)) > (0d)) {
 					var_alt = var__main_ru_gut[var_lekindex];
 					var__main_ru_gut[var_lekindex] = ((string.IsNullOrEmpty(var_alt) ? 0d : double.Parse(var_alt, cul)) + (1d)).ToString(cul);
 				}
 				// The word-number label is overwritten on every row, so after the loop it shows
 				// the last row's R-D value.
-				__main_nummer.Text = "" + (var_zeile2);
-				if (((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)) > (0d)) {
+				__main_nummer.Text = "" + (var_rdx);
+				if (((var_rdx) == "" ? 0d : double.Parse(var_rdx, cul)) > (0d)) {
 					var_alt = var__main_de_gut[var_lekindex];
 					var__main_de_gut[var_lekindex] = ((string.IsNullOrEmpty(var_alt) ? 0d : double.Parse(var_alt, cul)) + (1d)).ToString(cul);
 				}
@@ -1005,26 +1005,25 @@ string var__main_antwort="";
 				// The green channel of each bar is the known fraction scaled to 0..255. For
 				// example, 3 of 12 words known gives 3/12*255 = 63.75, which becomes 63 when cast
 				// to int.
-				var_Bruchz2 = "" + ((((var_gutx) == "" ? 0d : double.Parse(var_gutx, cul)) / ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) * (255d)).ToString(cul));
+				var_gruenrd = "" + ((((var_gutx) == "" ? 0d : double.Parse(var_gutx, cul)) / ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) * (255d)).ToString(cul));
 				var_gutx = "" + (var__main_ru_gut[var_lekindex]);
 				var_gesamtx = "" + (var__main_vokabeln[var_lekindex]);
-				var_Bruchzahl = "" + ((((var_gutx) == "" ? 0d : double.Parse(var_gutx, cul)) / ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) * (255d)).ToString(cul));
+				var_gruendr = "" + ((((var_gutx) == "" ? 0d : double.Parse(var_gutx, cul)) / ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) * (255d)).ToString(cul));
 				// A lesson with no words would divide 0 by 0 and give NaN, so both shades are
 				// forced to black before the int cast.
 				if (((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) == 0d) {
-					var_Bruchz2 = "0";
-					var_Bruchzahl = "0";
+					var_gruenrd = "0";
+					var_gruendr = "0";
 				}
-				var_abbruch = "" + ("200");
+				var_linkerrand = "" + ("200");
 				// Bar width is the 420-pixel chart span divided evenly by the highest lesson
 				// number. For example, with maxurok 20 each bar is 21 px wide, and lesson 3 runs
 				// from x=263 to 283 (21*3+200, plus 21-1).
-				var_lo = System.Math.Floor(420d / ((var__main_maxurok) == "" ? 0d : double.Parse(var__main_maxurok, cul))).ToString(cul);
-				// The upper band (y 61..100) shows the Russian-German column count from ru_gut,
-				// and the lower band (y 101..140) shows German-Russian from de_gut. This crossing
-				// of names matches how the counts were filled above.
-				__main_trainer.line(__main_trainer.graphics, (int) (((var_lo) == "" ? 0d : double.Parse(var_lo, cul)) * ((var_lek) == "" ? 0d : double.Parse(var_lek, cul)) + ((var_abbruch) == "" ? 0d : double.Parse(var_abbruch, cul))), 61, (int) (((var_lo) == "" ? 0d : double.Parse(var_lo, cul)) * ((var_lek) == "" ? 0d : double.Parse(var_lek, cul)) + ((var_abbruch) == "" ? 0d : double.Parse(var_abbruch, cul)) - (1d) + ((var_lo) == "" ? 0d : double.Parse(var_lo, cul))), 100, Color.FromArgb(0, (int) ((var_Bruchzahl) == "" ? 0d : double.Parse(var_Bruchzahl, cul)), 0), true, true);
-				__main_trainer.line(__main_trainer.graphics, (int) (((var_lo) == "" ? 0d : double.Parse(var_lo, cul)) * ((var_lek) == "" ? 0d : double.Parse(var_lek, cul)) + ((var_abbruch) == "" ? 0d : double.Parse(var_abbruch, cul))), 101, (int) (((var_lo) == "" ? 0d : double.Parse(var_lo, cul)) * ((var_lek) == "" ? 0d : double.Parse(var_lek, cul)) + ((var_abbruch) == "" ? 0d : double.Parse(var_abbruch, cul)) - (1d) + ((var_lo) == "" ? 0d : double.Parse(var_lo, cul))), 140, Color.FromArgb(0, (int) ((var_Bruchz2) == "" ? 0d : double.Parse(var_Bruchz2, cul)), 0), true, true);
+				var_breite = System.Math.Floor(420d / ((var__main_maxurok) == "" ? 0d : double.Parse(var__main_maxurok, cul))).ToString(cul);
+				// The upper band (y 61..100) shows the D-R counts from ru_gut, and the lower band
+				// (y 101..140) the R-D counts from de_gut, beside the labels D-R and R-D.
+				__main_trainer.line(__main_trainer.graphics, (int) (((var_breite) == "" ? 0d : double.Parse(var_breite, cul)) * ((var_lek) == "" ? 0d : double.Parse(var_lek, cul)) + ((var_linkerrand) == "" ? 0d : double.Parse(var_linkerrand, cul))), 61, (int) (((var_breite) == "" ? 0d : double.Parse(var_breite, cul)) * ((var_lek) == "" ? 0d : double.Parse(var_lek, cul)) + ((var_linkerrand) == "" ? 0d : double.Parse(var_linkerrand, cul)) - (1d) + ((var_breite) == "" ? 0d : double.Parse(var_breite, cul))), 100, Color.FromArgb(0, (int) ((var_gruendr) == "" ? 0d : double.Parse(var_gruendr, cul)), 0), true, true);
+				__main_trainer.line(__main_trainer.graphics, (int) (((var_breite) == "" ? 0d : double.Parse(var_breite, cul)) * ((var_lek) == "" ? 0d : double.Parse(var_lek, cul)) + ((var_linkerrand) == "" ? 0d : double.Parse(var_linkerrand, cul))), 101, (int) (((var_breite) == "" ? 0d : double.Parse(var_breite, cul)) * ((var_lek) == "" ? 0d : double.Parse(var_lek, cul)) + ((var_linkerrand) == "" ? 0d : double.Parse(var_linkerrand, cul)) - (1d) + ((var_breite) == "" ? 0d : double.Parse(var_breite, cul))), 140, Color.FromArgb(0, (int) ((var_gruenrd) == "" ? 0d : double.Parse(var_gruenrd, cul)), 0), true, true);
 				_nI1 = _nI1 + (1d);
 				var_lek = _nI1.ToString(cul);
 			}
@@ -1035,9 +1034,9 @@ string var__main_antwort="";
 			// ten lessons no label appears.
 			while (_nI1 <= _nF1)
 			{
-				// The label reuses var_lo from the last bar loop. If maxurok is 0 that loop never
-				// ran and var_lo is still empty, so every label would sit at x=193.
-				__main_trainer.drawString(__main_trainer.graphics, var_gesamtx, 8d, (int) (((var_lo) == "" ? 0d : double.Parse(var_lo, cul)) * ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) + ((var_abbruch) == "" ? 0d : double.Parse(var_abbruch, cul)) - (7d)), 141, (int) (((var_lo) == "" ? 0d : double.Parse(var_lo, cul)) * ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) + ((var_abbruch) == "" ? 0d : double.Parse(var_abbruch, cul)) + (20d)), 160, Color.FromArgb(0, 0, 0));
+				// The label reuses var_breite and var_linkerrand from the last bar loop, which has
+				// always run when a label is drawn.
+				__main_trainer.drawString(__main_trainer.graphics, var_gesamtx, 8d, (int) (((var_breite) == "" ? 0d : double.Parse(var_breite, cul)) * ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) + ((var_linkerrand) == "" ? 0d : double.Parse(var_linkerrand, cul)) - (7d)), 141, (int) (((var_breite) == "" ? 0d : double.Parse(var_breite, cul)) * ((var_gesamtx) == "" ? 0d : double.Parse(var_gesamtx, cul)) + ((var_linkerrand) == "" ? 0d : double.Parse(var_linkerrand, cul)) + (20d)), 160, Color.FromArgb(0, 0, 0));
 				_nI1 = _nI1 + (10d);
 				var_gesamtx = _nI1.ToString(cul);
 			}
@@ -1320,23 +1319,25 @@ string var__main_antwort="";
 	}
 	private string __main_wort_holen()
 	{
-		string var_lz2="";
-		string var_zeile2="";
-		string var_lz="";
-		string var_rdx="";
 		string var_drx="";
-		string var_minrk="";
-		string var_minru="";
+		string var_zeile2="";
+		string var_mindr="";
+		string var_minrd="";
+		string var_rdx="";
+		string var_umschrift="";
 		string var_einzelwort="";
-		string var_einzelwortox="";
-		string var_loi="";
+		string var_vorkandidatenzahl="";
+		string var_kandidatenzahl="";
+		string var_passt="";
+		string var_russisch="";
+		string var_deutsch="";
 		string var_fr="";
 		string var_lralt="";
 		double _nI1;
 		double _nF1;
 		try {
 			var_lralt = "" + (var__main_lr);
-			var_einzelwort = "" + ("0");
+			var_vorkandidatenzahl = "" + ("0");
 			// If several radio buttons were checked, the last matching test wins. Mixed mode
 			// therefore takes priority.
 			if (__main_lrderu.Checked) {
@@ -1351,13 +1352,13 @@ string var__main_antwort="";
 			}
 			// 99999 acts as "no minimum yet". Any real count below it replaces it on the first row
 			// in range.
-			var_lz = "" + ("99999");
-			var_rdx = "" + ("99999");
+			var_mindr = "" + ("99999");
+			var_minrd = "" + ("99999");
 			var_zeile2 = "" + ("1");
 			_nF1 = ((var__main_anzahl) == "" ? 0d : double.Parse(var__main_anzahl, cul)) - (1d);
 			_nI1 = double.Parse(var_zeile2, cul);
-			// First pass: within lessons von..bis, find the lowest D-R count (var_lz) and the
-			// lowest R-D count (var_rdx). It also lists every row in the range in vorkandidaten,
+			// First pass: within lessons von..bis, find the lowest D-R count (var_mindr) and the
+			// lowest R-D count (var_minrd). It also lists every row in the range in vorkandidaten,
 			// starting at slot 1.
 			while (_nI1 <= _nF1)
 			{
@@ -1365,48 +1366,48 @@ string var__main_antwort="";
 				// Lektion column to hold numbers.
 				if (((double) __main_table1.GetCell("Lektion", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), false)) >= (double) __main_von.Value) {
 					if (((double) __main_table1.GetCell("Lektion", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), false)) <= (double) __main_bis.Value) {
-						var_lz2 = "" + (__main_table1.GetCell("D-R", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
-						var_drx = "" + (__main_table1.GetCell("R-D", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
-						if (((var_drx) == "" ? 0d : double.Parse(var_drx, cul)) < ((var_rdx) == "" ? 0d : double.Parse(var_rdx, cul))) {
-							var_rdx = "" + (var_drx);
+						var_drx = "" + (__main_table1.GetCell("D-R", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
+						var_rdx = "" + (__main_table1.GetCell("R-D", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
+						if (((var_rdx) == "" ? 0d : double.Parse(var_rdx, cul)) < ((var_minrd) == "" ? 0d : double.Parse(var_minrd, cul))) {
+							var_minrd = "" + (var_rdx);
 						}
-						if (((var_lz2) == "" ? 0d : double.Parse(var_lz2, cul)) < ((var_lz) == "" ? 0d : double.Parse(var_lz, cul))) {
-							var_lz = "" + (var_lz2);
+						if (((var_drx) == "" ? 0d : double.Parse(var_drx, cul)) < ((var_mindr) == "" ? 0d : double.Parse(var_mindr, cul))) {
+							var_mindr = "" + (var_drx);
 						}
-						var_einzelwort = "" + (((var_einzelwort) == "" ? 0d : double.Parse(var_einzelwort, cul) + (1d)).ToString(cul));
-						var__main_vorkandidaten[int.Parse(var_einzelwort)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
+						var_vorkandidatenzahl = "" + (((var_vorkandidatenzahl) == "" ? 0d : double.Parse(var_vorkandidatenzahl, cul) + (1d)).ToString(cul));
+						var__main_vorkandidaten[int.Parse(var_vorkandidatenzahl)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
 					}
 				}
 				_nI1 = _nI1 + (1d);
 				var_zeile2 = _nI1.ToString(cul);
 			}
-			var_einzelwortox = "" + ("0");
+			var_kandidatenzahl = "" + ("0");
 			var_fr = "" + ("1");
-			_nF1 = (var_einzelwort) == "" ? 0d : double.Parse(var_einzelwort, cul);
+			_nF1 = (var_vorkandidatenzahl) == "" ? 0d : double.Parse(var_vorkandidatenzahl, cul);
 			_nI1 = double.Parse(var_fr, cul);
 			// Second pass: keep only the rows whose count in the chosen direction equals that
 			// minimum, so the least-repeated words are always asked first.
 			while (_nI1 <= _nF1)
 			{
 				var_zeile2 = "" + (var__main_vorkandidaten[int.Parse(var_fr)].ToString(cul));
-				var_lz2 = "" + (__main_table1.GetCell("D-R", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
-				var_drx = "" + (__main_table1.GetCell("R-D", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
-				var_minru = "" + (__main_table1.GetCell("Einzelwort", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
+				var_drx = "" + (__main_table1.GetCell("D-R", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
+				var_rdx = "" + (__main_table1.GetCell("R-D", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
+				var_einzelwort = "" + (__main_table1.GetCell("Einzelwort", (int) ((var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul)), true));
 				// With single-word training off every row qualifies. With it on, only rows whose
 				// Einzelwort cell is "x" qualify. Because && binds tighter than ||, the test reads
 				// (on and "x") or off.
-				if (__main_singleword.Checked && LCompareEqual(var_minru, "x") || !__main_singleword.Checked) {
-					var_loi = "" + ("true");
+				if (__main_singleword.Checked && LCompareEqual(var_einzelwort, "x") || !__main_singleword.Checked) {
+					var_passt = "" + ("true");
 				}
 				else {
-					var_loi = "" + ("false");
+					var_passt = "" + ("false");
 				}
 				// CompareEqual treats "" and "0" as equal, so an empty count cell matches a
 				// minimum of 0.
-				if ((LCompareEqual(var__main_lr, "1") && CompareEqual(var_lz2, var_lz)) || (LCompareEqual(var__main_lr, "2") && CompareEqual(var_drx, var_rdx))) {
-					if (bool.Parse(("" + (var_loi)))) {
-						var_einzelwortox = "" + (((var_einzelwortox) == "" ? 0d : double.Parse(var_einzelwortox, cul) + (1d)).ToString(cul));
-						var__main_kandidaten[int.Parse(var_einzelwortox)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
+				if ((LCompareEqual(var__main_lr, "1") && CompareEqual(var_drx, var_mindr)) || (LCompareEqual(var__main_lr, "2") && CompareEqual(var_rdx, var_minrd))) {
+					if (bool.Parse(var_passt)) {
+						var_kandidatenzahl = "" + (((var_kandidatenzahl) == "" ? 0d : double.Parse(var_kandidatenzahl, cul) + (1d)).ToString(cul));
+						var__main_kandidaten[int.Parse(var_kandidatenzahl)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
 					}
 				}
 				_nI1 = _nI1 + (1d);
@@ -1414,43 +1415,43 @@ string var__main_antwort="";
 			}
 			// With no fitting word the message ends the method, and the previous question stays
 			// with the direction it was asked in.
-			if (LCompareEqual(var_einzelwortox, "0")) {
+			if (LCompareEqual(var_kandidatenzahl, "0")) {
 				MessageBox.Show("Keine passenden Lerninhalte gefunden.", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 				var__main_lr = "" + (var_lralt);
 				return "";
 			}
 			if (LCompareEqual(var__main_lr, "1")) {
-				__main_leveltext.Text = "Zu lernen in diesem Bereich (Wdh." + ((int) ((var_lz) == "" ? 0d : double.Parse(var_lz, cul))).ToString("d1", cul) + "):";
+				__main_leveltext.Text = "Zu lernen in diesem Bereich (Wdh." + ((int) ((var_mindr) == "" ? 0d : double.Parse(var_mindr, cul))).ToString("d1", cul) + "):";
 			}
 			if (LCompareEqual(var__main_lr, "2")) {
-				__main_leveltext.Text = "Zu lernen in diesem Bereich (Wdh." + ((int) ((var_rdx) == "" ? 0d : double.Parse(var_rdx, cul))).ToString("d1", cul) + "):";
+				__main_leveltext.Text = "Zu lernen in diesem Bereich (Wdh." + ((int) ((var_minrd) == "" ? 0d : double.Parse(var_minrd, cul))).ToString("d1", cul) + "):";
 			}
-			__main_tolearn.Text = "" + (var_einzelwortox);
+			__main_tolearn.Text = "" + (var_kandidatenzahl);
 			// rnd.Next(1, n+1) returns 1..n, matching the 1-based candidate slots.
-			var__main_lernzeile = "" + (var__main_kandidaten[rnd.Next(1, int.Parse(var_einzelwortox) + 1)].ToString(cul));
-			var_loi = "" + (__main_table1.GetCell("Russisch", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true));
+			var__main_lernzeile = "" + (var__main_kandidaten[rnd.Next(1, int.Parse(var_kandidatenzahl) + 1)].ToString(cul));
+			var_russisch = "" + (__main_table1.GetCell("Russisch", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true));
 			// Brackets are added before the empty test, so a missing transcription shows up as
 			// exactly "[]" and is then dropped.
-			var_minrk = "" + ("[" + __main_table1.GetCell("Umschrift", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true) + "]");
-			if (LCompareEqual(var_minrk, "[]")) {
-				var_minrk = "" + ("");
+			var_umschrift = "" + ("[" + __main_table1.GetCell("Umschrift", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true) + "]");
+			if (LCompareEqual(var_umschrift, "[]")) {
+				var_umschrift = "" + ("");
 			}
 			if (__main_transkript.Checked) {
 				// The transcription is appended to the Russian text before question and answer are
 				// assigned. This way it appears on whichever side holds the Russian word.
-				var_loi = "" + (var_loi + "  " + var_minrk + "");
+				var_russisch = "" + (var_russisch + "  " + var_umschrift + "");
 			}
-			var_lz = "" + (__main_table1.GetCell("Deutsch", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true));
+			var_deutsch = "" + (__main_table1.GetCell("Deutsch", (int) ((var__main_lernzeile) == "" ? 0d : double.Parse(var__main_lernzeile, cul)), true));
 			__main_lektion.Text = "***";
 			// lr 1 asks German and expects Russian, and lr 2 does the reverse. Any other value
 			// leaves the previous question and answer in place.
 			if (LCompareEqual(var__main_lr, "1")) {
-				var__main_frage = "" + (var_lz);
-				var__main_antwort = "" + (var_loi);
+				var__main_frage = "" + (var_deutsch);
+				var__main_antwort = "" + (var_russisch);
 			}
 			if (LCompareEqual(var__main_lr, "2")) {
-				var__main_frage = "" + (var_loi);
-				var__main_antwort = "" + (var_lz);
+				var__main_frage = "" + (var_russisch);
+				var__main_antwort = "" + (var_deutsch);
 			}
 			__main_fragebox.Text = var__main_frage;
 			// Only Aufdecken is enabled until the answer is shown. This prevents rating a word
