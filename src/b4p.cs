@@ -1328,7 +1328,7 @@ string var__main_antwort="";
 		string var_einzelwort="";
 		string var_vorkandidatenzahl="";
 		string var_kandidatenzahl="";
-		string var_passt="";
+		bool var_passt=false;
 		string var_russisch="";
 		string var_deutsch="";
 		string var_fr="";
@@ -1336,7 +1336,7 @@ string var__main_antwort="";
 		double _nI1;
 		double _nF1;
 		try {
-			var_lralt = "" + (var__main_lr);
+			var_lralt = var__main_lr;
 			var_vorkandidatenzahl = "" + ("0");
 			// If several radio buttons were checked, the last matching test wins. Mixed mode
 			// therefore takes priority.
@@ -1397,15 +1397,15 @@ string var__main_antwort="";
 				// Einzelwort cell is "x" qualify. Because && binds tighter than ||, the test reads
 				// (on and "x") or off.
 				if (__main_singleword.Checked && LCompareEqual(var_einzelwort, "x") || !__main_singleword.Checked) {
-					var_passt = "" + ("true");
+					var_passt = true;
 				}
 				else {
-					var_passt = "" + ("false");
+					var_passt = false;
 				}
 				// CompareEqual treats "" and "0" as equal, so an empty count cell matches a
 				// minimum of 0.
 				if ((LCompareEqual(var__main_lr, "1") && CompareEqual(var_drx, var_mindr)) || (LCompareEqual(var__main_lr, "2") && CompareEqual(var_rdx, var_minrd))) {
-					if (bool.Parse(var_passt)) {
+					if (var_passt) {
 						var_kandidatenzahl = "" + (((var_kandidatenzahl) == "" ? 0d : double.Parse(var_kandidatenzahl, cul) + (1d)).ToString(cul));
 						var__main_kandidaten[int.Parse(var_kandidatenzahl)] = (var_zeile2) == "" ? 0d : double.Parse(var_zeile2, cul);
 					}
@@ -1417,7 +1417,7 @@ string var__main_antwort="";
 			// with the direction it was asked in.
 			if (LCompareEqual(var_kandidatenzahl, "0")) {
 				MessageBox.Show("Keine passenden Lerninhalte gefunden.", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
-				var__main_lr = "" + (var_lralt);
+				var__main_lr = var_lralt;
 				return "";
 			}
 			if (LCompareEqual(var__main_lr, "1")) {
